@@ -113,13 +113,13 @@ namespace stGeo
 			};
 		}
 		
-		private static System.Int32 _getIntFromQuotedString(System.String str)
+		private static System.UInt32 _getIntFromQuotedString(System.String str)
 		{
 			if (string.IsNullOrWhiteSpace(str))
 			{
 				return 0;
 			}
-			System.Int32 value;
+			System.UInt32 value;
 			// end is passed to Substring as a length, not an index. For "\"16777216\"" (10 chars),
 			// start = 1, end = 8, and Substring(1, 8) gives 16777216.
 			var start = str.StartsWith("\"") ? 1 : 0;
@@ -130,7 +130,7 @@ namespace stGeo
 			{
 				return 0;
 			}
-			if (int.TryParse(str.Substring(start, end).Trim(), out value))
+			if (uint.TryParse(str.Substring(start, end).Trim(), out value))
 			{
 				return value;
 			}
