@@ -417,11 +417,11 @@ namespace stGeo
 			{
 				return string.Empty;
 			}
-			// Compares culture names with the lowercased code, so "DE" matches culture "de". First
-			// throws InvalidOperationException when no culture has that name.
+			// Compares culture names with the lowercased code, so "DE" matches culture "de". A code
+			// that no culture has as its name, such as "US", gives string.Empty.
 			return System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.AllCultures)
 				.Where<System.Globalization.CultureInfo>(c => c.Name.Equals(sid.ToLowerInvariant()))
-				.Select<System.Globalization.CultureInfo, System.String>(c => c.NativeName).First<System.String>();
+				.Select<System.Globalization.CultureInfo, System.String>(c => c.NativeName).FirstOrDefault<System.String>() ?? string.Empty;
 		}
 		
 		public static System.String getCountryName(this System.Int32 idx)

@@ -41,6 +41,7 @@ namespace stGeo.Tests
 		{
 			Assert.Equal("Deutsch", MaxMindUtil.GetCountryNativeName("DE"));
 			Assert.Equal(string.Empty, MaxMindUtil.GetCountryNativeName(""));
+			Assert.Equal(string.Empty, MaxMindUtil.GetCountryNativeName("US"));
 		}
 	}
 }
