@@ -90,8 +90,8 @@ namespace stGeo
 			_iMsg.ProgressBar.Invoke(top, cnt, total, stGeo.Properties.Resources.GeoPbASN, false);
 			return new stGeoRange
 			{
-				ipStart = (uint)(cvstag.Length > 0 ? System.Convert.ToUInt32(cvstag[0]) : 0),
-				ipEnd = (uint)(cvstag.Length > 1 ? System.Convert.ToUInt32(cvstag[1]) : 0),
+				ipStart = cvstag.Length > 0 ? System.Convert.ToUInt32(cvstag[0]) : 0,
+				ipEnd = cvstag.Length > 1 ? System.Convert.ToUInt32(cvstag[1]) : 0,
 				ipASNumber = cvstag.Length > 2 ? _getIntFromPartOfString(cvstag[2], find) : 0,
 				ipCountry = 0
 			};
@@ -106,8 +106,8 @@ namespace stGeo
 			_iMsg.ProgressBar.Invoke(top, cnt, total, stGeo.Properties.Resources.GeoPbCountry, false);
 			return new stGeoRange
 			{
-				ipStart = (uint)(cvstag.Length > 2 ? _getIntFromQuotedString(cvstag[2]) : 0),
-				ipEnd = (uint)(cvstag.Length > 3 ? _getIntFromQuotedString(cvstag[3]) : 0),
+				ipStart = cvstag.Length > 2 ? _getIntFromQuotedString(cvstag[2]) : 0,
+				ipEnd = cvstag.Length > 3 ? _getIntFromQuotedString(cvstag[3]) : 0,
 				ipCountry = cvstag.Length > 4 ? getCountryIdByTagQuoted(cvstag[4]) : 0,
 				ipASNumber = 0
 			};
@@ -186,11 +186,10 @@ namespace stGeo
 			// cnt++ runs inside the lambda as a side effect, so it counts once per line only
 			// because ToList forces a single pass. cot counts all lines, skipped header lines
 			// included, so the progress total is larger than the number of rows converted.
-			var localData = lines
+			return lines
 				.Skip<System.String>(skipline)
 				.Select(line => new {line, columns = line.Split(",".ToCharArray())})
 				.Select(l => act(l.columns, find, cnt++, cot, top)).ToList<stGeoRange>();
-			return localData;
 		}
 		
 		public static System.Collections.Generic.List<stGeoRange> getGeoData(System.String path, System.Int32 top = -1)
