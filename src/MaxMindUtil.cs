@@ -177,7 +177,7 @@ namespace stGeo
 				{
 					throw new System.ArgumentException();
 				}
-				cot = lines.Count<System.String>();
+				cot = lines.Count();
 			}
 			catch (System.Exception)
 			{
@@ -187,9 +187,9 @@ namespace stGeo
 			// because ToList forces a single pass. cot counts all lines, skipped header lines
 			// included, so the progress total is larger than the number of rows converted.
 			return lines
-				.Skip<System.String>(skipline)
+				.Skip(skipline)
 				.Select(line => new {line, columns = line.Split(",".ToCharArray())})
-				.Select(l => act(l.columns, find, cnt++, cot, top)).ToList<stGeoRange>();
+				.Select(l => act(l.columns, find, cnt++, cot, top)).ToList();
 		}
 		
 		public static System.Collections.Generic.List<stGeoRange> getGeoData(System.String path, System.Int32 top = -1)
@@ -403,7 +403,7 @@ namespace stGeo
 			stGeoCountry c = null;
 			// Returns -1 for an unknown or malformed code, unlike getCountryIdByTag, which returns
 			// 0. The comparison is case-sensitive and sid is not uppercased.
-			if (string.IsNullOrWhiteSpace(sid) || sid.Length > 2 || (c = geoCountrys.Find((stGeoCountry c_) => c_.Tag.Equals(sid))) == null)
+			if (string.IsNullOrWhiteSpace(sid) || sid.Length > 2 || (c = geoCountrys.Find(x => x.Tag.Equals(sid))) == null)
 			{
 				return -1;
 			}
@@ -419,8 +419,8 @@ namespace stGeo
 			// Compares culture names with the lowercased code, so "DE" matches culture "de". A code
 			// that no culture has as its name, such as "US", gives string.Empty.
 			return System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.AllCultures)
-				.Where<System.Globalization.CultureInfo>(c => c.Name.Equals(sid.ToLowerInvariant()))
-				.Select<System.Globalization.CultureInfo, System.String>(c => c.NativeName).FirstOrDefault<System.String>() ?? string.Empty;
+				.Where(c => c.Name.Equals(sid.ToLowerInvariant()))
+				.Select(c => c.NativeName).FirstOrDefault() ?? string.Empty;
 		}
 		
 		public static System.String getCountryName(this System.Int32 idx)
