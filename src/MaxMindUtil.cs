@@ -85,14 +85,14 @@ namespace stGeo
 		/// Runs once per CSV line on a worker thread. Columns missing from a short line become 0.
 		/// ipCountry stays 0 until the merge step fills it.
 		/// </summary>
-		private static stGeoRange _ConvertASNGeoData(System.String[] cvstag, System.String find, System.Int32 cnt, System.Int32 total, System.Int32 top)
+		private static stGeoRange _ConvertASNGeoData(System.String[] columns, System.String find, System.Int32 cnt, System.Int32 total, System.Int32 top)
 		{
 			_iMsg.ProgressBar.Invoke(top, cnt, total, stGeo.Properties.Resources.GeoPbASN, false);
 			return new stGeoRange
 			{
-				ipStart = cvstag.Length > 0 ? System.Convert.ToUInt32(cvstag[0]) : 0,
-				ipEnd = cvstag.Length > 1 ? System.Convert.ToUInt32(cvstag[1]) : 0,
-				ipASNumber = cvstag.Length > 2 ? _getIntFromPartOfString(cvstag[2], find) : 0,
+				ipStart = columns.Length > 0 ? System.Convert.ToUInt32(columns[0]) : 0,
+				ipEnd = columns.Length > 1 ? System.Convert.ToUInt32(columns[1]) : 0,
+				ipASNumber = columns.Length > 2 ? _getIntFromPartOfString(columns[2], find) : 0,
 				ipCountry = 0
 			};
 		}
@@ -101,14 +101,14 @@ namespace stGeo
 		/// Country lines carry quoted values: columns 2 and 3 are the numeric range bounds and
 		/// column 4 is the two-letter tag.
 		/// </summary>
-		private static stGeoRange _ConvertCountryGeoData(System.String[] cvstag, System.String find, System.Int32 cnt, System.Int32 total, System.Int32 top)
+		private static stGeoRange _ConvertCountryGeoData(System.String[] columns, System.String find, System.Int32 cnt, System.Int32 total, System.Int32 top)
 		{
 			_iMsg.ProgressBar.Invoke(top, cnt, total, stGeo.Properties.Resources.GeoPbCountry, false);
 			return new stGeoRange
 			{
-				ipStart = cvstag.Length > 2 ? _getIntFromQuotedString(cvstag[2]) : 0,
-				ipEnd = cvstag.Length > 3 ? _getIntFromQuotedString(cvstag[3]) : 0,
-				ipCountry = cvstag.Length > 4 ? getCountryIdByTagQuoted(cvstag[4]) : 0,
+				ipStart = columns.Length > 2 ? _getIntFromQuotedString(columns[2]) : 0,
+				ipEnd = columns.Length > 3 ? _getIntFromQuotedString(columns[3]) : 0,
+				ipCountry = columns.Length > 4 ? getCountryIdByTagQuoted(columns[4]) : 0,
 				ipASNumber = 0
 			};
 		}
@@ -168,7 +168,7 @@ namespace stGeo
 				return new System.Collections.Generic.List<stGeoRange>();
 			}
 			var cnt = 1;
-			var cot = 0;
+			var total = 0;
 			string[] lines = null;
 			try
 			{
@@ -177,19 +177,19 @@ namespace stGeo
 				{
 					throw new System.ArgumentException();
 				}
-				cot = lines.Count();
+				total = lines.Count();
 			}
 			catch (System.Exception)
 			{
 				return new System.Collections.Generic.List<stGeoRange>();
 			}
 			// cnt++ runs inside the lambda as a side effect, so it counts once per line only
-			// because ToList forces a single pass. cot counts all lines, skipped header lines
+			// because ToList forces a single pass. total counts all lines, skipped header lines
 			// included, so the progress total is larger than the number of rows converted.
 			return lines
 				.Skip(skipline)
 				.Select(line => new {line, columns = line.Split(",".ToCharArray())})
-				.Select(l => act(l.columns, find, cnt++, cot, top)).ToList();
+				.Select(l => act(l.columns, find, cnt++, total, top)).ToList();
 		}
 		
 		public static System.Collections.Generic.List<stGeoRange> getGeoData(System.String path, System.Int32 top = -1)
